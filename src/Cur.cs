@@ -1,0 +1,24 @@
+using UnityEngine;
+					
+					/// <summary>
+					/// Velocity follows the ray through the screen centre, not the spawn point's
+					/// rotation.
+					/// </summary>
+					public class Cur : MonoBehaviour
+					{
+					
+						public Rigidbody Bulutt;
+						public Transform Bulott_Target;
+						
+						void Update ()
+						{
+							if (CFInput.GetButton("Fire1"))
+							{
+								Ray ray = Camera.main.ScreenPointToRay(new Vector2(Screen.width/2, Screen.height/2));
+								Rigidbody bullet;
+								bullet = Instantiate(Bulutt, Bulott_Target.position, Bulott_Target.rotation) as Rigidbody;
+								// Speed is 100 units per second along that ray.
+								bullet.velocity = ray.direction * 100;
+							}
+						}
+					}
