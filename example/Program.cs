@@ -47,9 +47,10 @@ public class Program
 	{
 		int level = Application.loadedLevel, quality = QualitySettings.GetQualityLevel();
 		float volume = AudioListener.volume;
-		GameObject[] before = GameObject.scene.ToArray();
+		int objects = GameObject.scene.Count;
 		Application.RunFrame(FrameLength, Collide);
-		foreach (Rigidbody b in GameObject.scene.Except(before).Select(g => g.GetComponent(typeof(Rigidbody))).OfType<Rigidbody>())
+		// New objects are appended to the scene; a level load empties it.
+		foreach (Rigidbody b in GameObject.scene.Skip(objects).Select(g => g.GetComponent(typeof(Rigidbody))).OfType<Rigidbody>())
 			Console.WriteLine("spawned " + b.gameObject.name + " at " + b.transform.position + " moving " + b.velocity);
 		string screen = "screen: " + string.Join(" | ", GUI.screen);
 		if (screen != lastScreen) Console.WriteLine(lastScreen = screen);

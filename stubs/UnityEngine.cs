@@ -242,6 +242,7 @@ public static class Application
 		Input.click = null;
 		if (levelToLoad < 0) return;
 		GameObject.scene.Clear();
+		started.Clear();
 		MonoBehaviour.waiting.Clear();
 		loadedLevel = levelToLoad;
 		levelToLoad = -1;

@@ -60,9 +60,10 @@ public class GameTests
 	public void VideoButtonsSetTheQualityLevel()
 	{
 		string[] output = Run("lang eng", "click 600 400", "click 600 420", "click 600 430", "click 600 690", "wait 0.02");
-		Assert.Contains("button Fastest | button Fast | button Simple | button Good | button Beautiful | button Fantastic", Screens(output)[2]);
+		string[] screens = Screens(output);
+		Assert.Contains("button Fastest | button Fast | button Simple | button Good | button Beautiful | button Fantastic", screens[2]);
 		Assert.Contains("quality 3", output);
-		Assert.EndsWith(OptionsPanel, Screens(output).Last());
+		Assert.EndsWith(OptionsPanel, screens.Last());
 	}
 
 	[Fact]
