@@ -88,9 +88,9 @@ public class Program
 		Cur cur = camera.AddComponent<Cur>();
 		GameObject bullet = new GameObject("Bullet");
 		GameObject.scene.Remove(bullet);
-		cur.Bulutt = bullet.AddComponent<Rigidbody>();
-		cur.Bulott_Target = new GameObject("Muzzle").transform;
-		cur.Bulott_Target.position = new Vector3(0.5f, 0.8f, 0.3f);
+		cur.Bullet = bullet.AddComponent<Rigidbody>();
+		cur.Bullet_Target = new GameObject("Muzzle").transform;
+		cur.Bullet_Target.position = new Vector3(0.5f, 0.8f, 0.3f);
 		new GameObject("FireButton").AddComponent<Fire>();
 		NotificationCenter.DefaultCenter().AddObserver(new GameObject("Listener").AddComponent<Listener>(), "CheckFireSemi");
 		player = new GameObject("Player");

@@ -7,8 +7,8 @@ using UnityEngine;
 					public class Cur : MonoBehaviour
 					{
 					
-						public Rigidbody Bulutt;
-						public Transform Bulott_Target;
+						public Rigidbody Bullet;
+						public Transform Bullet_Target;
 						
 						void Update ()
 						{
@@ -16,7 +16,7 @@ using UnityEngine;
 							{
 								Ray ray = Camera.main.ScreenPointToRay(new Vector2(Screen.width/2, Screen.height/2));
 								Rigidbody bullet;
-								bullet = Instantiate(Bulutt, Bulott_Target.position, Bulott_Target.rotation) as Rigidbody;
+								bullet = Instantiate(Bullet, Bullet_Target.position, Bullet_Target.rotation) as Rigidbody;
 								// Speed is 100 units per second along that ray.
 								bullet.velocity = ray.direction * 100;
 							}
