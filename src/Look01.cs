@@ -8,12 +8,12 @@ public GameObject t2;
 public GameObject t3;
 public GameObject t4;
 public GameObject t5;
-	private bool canMove = false;
-private bool canMove2 = false;
-private bool canMove3 = false;
-private bool canMove4 = false;
-private bool canMove5 = false;
-private bool canMove6 = false;
+	private bool lookingAtMap = false;
+private bool lookingAtK1 = false;
+private bool lookingAtKK = false;
+private bool lookingAtKK5 = false;
+private bool lookingAtKK4 = false;
+private bool lookingAtBomb = false;
 	public virtual void Update (){
         var forward = this.transform.TransformDirection(Vector3.forward);
         RaycastHit hit;
@@ -22,21 +22,21 @@ private bool canMove6 = false;
         if(Physics.Raycast(this.transform.position, forward, out hit)){
             // A hit at exactly 5 units still counts. Names must match exactly, so at most one flag
             // is true at a time.
-            if(!(hit.distance > 5) && hit.collider.gameObject.name == "map") canMove = true; else canMove = false;
-			if(!(hit.distance > 5) && hit.collider.gameObject.name == "K1") canMove2 = true; else canMove2 = false;
-			if(!(hit.distance > 5) && hit.collider.gameObject.name == "KK") canMove3 = true; else canMove3 = false;
-			if(!(hit.distance > 5) && hit.collider.gameObject.name == "KK5") canMove4 = true; else canMove4 = false;
-			if(!(hit.distance > 5) && hit.collider.gameObject.name == "KK4") canMove5 = true; else canMove5 = false;
-			if(!(hit.distance > 5) && hit.collider.gameObject.name == "Bomb") canMove6 = true; else canMove6 = false;
+            if(!(hit.distance > 5) && hit.collider.gameObject.name == "map") lookingAtMap = true; else lookingAtMap = false;
+			if(!(hit.distance > 5) && hit.collider.gameObject.name == "K1") lookingAtK1 = true; else lookingAtK1 = false;
+			if(!(hit.distance > 5) && hit.collider.gameObject.name == "KK") lookingAtKK = true; else lookingAtKK = false;
+			if(!(hit.distance > 5) && hit.collider.gameObject.name == "KK5") lookingAtKK5 = true; else lookingAtKK5 = false;
+			if(!(hit.distance > 5) && hit.collider.gameObject.name == "KK4") lookingAtKK4 = true; else lookingAtKK4 = false;
+			if(!(hit.distance > 5) && hit.collider.gameObject.name == "Bomb") lookingAtBomb = true; else lookingAtBomb = false;
         }
 			}
 	
 	public virtual void OnGUI()
 {
-        if(canMove == true) GUI.Box (new Rect (Screen.width/2-100,Screen.height/2-100,150,80), "ﺵﺎﺑ ﺩﻭﺯ ﻭﺮﺑ ﻮﺗ ﻢﻧﻮﻣ ﯽﻣ ﻦﻣ ﯼﺮﻫ");
+        if(lookingAtMap == true) GUI.Box (new Rect (Screen.width/2-100,Screen.height/2-100,150,80), "ﺵﺎﺑ ﺩﻭﺯ ﻭﺮﺑ ﻮﺗ ﻢﻧﻮﻣ ﯽﻣ ﻦﻣ ﯼﺮﻫ");
         // Uses the same rect as the first box; the flags are exclusive, so both never draw
         // together.
-        if(canMove2 == true || canMove3 == true || canMove4 == true || canMove5 == true || canMove6 == true) GUI.Box (new Rect (Screen.width/2-100,Screen.height/2-100,150,80), "ﺪﯿﻨﮐ ﺲﻤﻟ ﺍﺭ ﺪﯿﻠﮐ ﻪﻤﮐﺩ");
+        if(lookingAtK1 == true || lookingAtKK == true || lookingAtKK5 == true || lookingAtKK4 == true || lookingAtBomb == true) GUI.Box (new Rect (Screen.width/2-100,Screen.height/2-100,150,80), "ﺪﯿﻨﮐ ﺲﻤﻟ ﺍﺭ ﺪﯿﻠﮐ ﻪﻤﮐﺩ");
 		}
 		
 		public virtual void Main () {
