@@ -26,7 +26,7 @@ using UnityEngine;
 						private string PACKAGE_NAME = "com.zalviro.ralrolia";
 
 						private bool mainmenu;
-						private bool optons;
+						private bool optionsb;
 						
 						public GUIStyle Buttonz;
 	public GUIStyle Buttonzs;
@@ -41,7 +41,7 @@ using UnityEngine;
 						{
 							if (ismainmenu)
 								mainmenu = true;
-							else optons = true;
+							else optionsb = true;
 						}
 						
 						/// <summary>
@@ -70,7 +70,7 @@ using UnityEngine;
 
 
 								if (GUI.Button(new Rect((Screen.width - 400) / 2, ((Screen.height - 24) / 2), 430, 130), options, Buttonz))
-									optons = true;
+									optionsb = true;
 
 								if (GUI.Button(new Rect((Screen.width - 400) / 2, ((Screen.height + 205) / 2), 430, 130), exit, Buttonz))
 									Application.Quit();
@@ -78,7 +78,7 @@ using UnityEngine;
 								
 							}
 							
-							if (optons)
+							if (optionsb)
 							{
 								// Hides the main buttons from the next pass on.
 								mainmenu = false;
@@ -93,7 +93,7 @@ using UnityEngine;
 
 								if (GUI.Button(new Rect((Screen.width - 400) / 2, Screen.height - 125, 430, 130), back, Buttonz))
 								{
-									optons = false;
+									optionsb = false;
 									mainmenu = true;
 								}
 							}
@@ -101,7 +101,7 @@ using UnityEngine;
 
 							if (Audiob)
 							{
-								optons = false;
+								optionsb = false;
 
                                 GUI.Label(new Rect((Screen.width - 300) / 2, (Screen.height - 200) / 2, 430, 130), volume, Textz);
 								// The slider below takes its look from this skin.
@@ -113,13 +113,13 @@ using UnityEngine;
 								if (GUI.Button(new Rect((Screen.width - 200) / 2, Screen.height - 110, 270, 100), back, Buttonz))
 								{
 									Audiob = false;
-									optons = true;
+									optionsb = true;
 								}
 							}	
 							
 							if (Videob)
 							{
-								optons = false;
+								optionsb = false;
 
 								GUI.Label(new Rect((Screen.width - 300) / 2, ((Screen.height - 400) / 2), 300, 100), quality, Textz);
 
@@ -136,7 +136,7 @@ using UnityEngine;
 								if (GUI.Button(new Rect((Screen.width - 200) / 2, Screen.height - 51, 200, 50), back, Buttonz))
 								{
 									Videob = false;
-									optons = true;
+									optionsb = true;
 								}
 
 								
