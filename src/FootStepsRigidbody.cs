@@ -100,7 +100,7 @@ public class FootStepsRigidbody : MonoBehaviour
 		// The clip array for a surface that is touched needs at least one clip, because
 		// Random.Range(0, 0) returns 0 and indexing an empty array throws. The int overload
 		// excludes the upper bound, so any clip can be picked.
-		audio.clip = concrete[UnityEngine.Random.Range(0, (concrete).Length)];
+		audio.clip = concrete[UnityEngine.Random.Range(0, concrete.Length)];
 		audio.volume = 0.1f;
 		audio.Play();
 		yield return new WaitForSeconds(audioStepLengthWalk);
@@ -110,7 +110,7 @@ public class FootStepsRigidbody : MonoBehaviour
 	public virtual IEnumerator RunOnConcrete()
 	{
 	step = false;
-		audio.clip = concrete[UnityEngine.Random.Range(0, (concrete).Length)];
+		audio.clip = concrete[UnityEngine.Random.Range(0, concrete.Length)];
 		audio.volume = 0.3f;
 		audio.Play();
 		yield return new WaitForSeconds(audioStepLengthRun);
@@ -120,7 +120,7 @@ public class FootStepsRigidbody : MonoBehaviour
 	public virtual IEnumerator WalkOnWood()
 	{
 	step = false;
-		audio.clip = wood[UnityEngine.Random.Range(0, (wood).Length)];
+		audio.clip = wood[UnityEngine.Random.Range(0, wood.Length)];
 		audio.volume = 0.1f;
 		audio.Play();
 		yield return new WaitForSeconds(audioStepLengthWalk);
@@ -130,7 +130,7 @@ public class FootStepsRigidbody : MonoBehaviour
 	public virtual IEnumerator RunOnWood()
 	{
 	step = false;
-		audio.clip = wood[UnityEngine.Random.Range(0, (wood).Length)];
+		audio.clip = wood[UnityEngine.Random.Range(0, wood.Length)];
 		audio.volume = 0.3f;
 		audio.Play();
 		yield return new WaitForSeconds(audioStepLengthRun);
@@ -140,7 +140,7 @@ public class FootStepsRigidbody : MonoBehaviour
 	public virtual IEnumerator WalkOnDirt()
 	{
 	step = false;
-		audio.clip = dirt[UnityEngine.Random.Range(0, (dirt).Length)];
+		audio.clip = dirt[UnityEngine.Random.Range(0, dirt.Length)];
 		audio.volume = 0.1f;
 		audio.Play();
 		yield return new WaitForSeconds(audioStepLengthWalk);
@@ -150,7 +150,7 @@ public class FootStepsRigidbody : MonoBehaviour
 	public virtual IEnumerator RunOnDirt()
 	{
 	step = false;
-		audio.clip = dirt[UnityEngine.Random.Range(0, (dirt).Length)];
+		audio.clip = dirt[UnityEngine.Random.Range(0, dirt.Length)];
 		audio.volume = 0.3f;
 		audio.Play();
 		yield return new WaitForSeconds(audioStepLengthRun);
@@ -160,7 +160,7 @@ public class FootStepsRigidbody : MonoBehaviour
 	public virtual IEnumerator WalkOnMetal()
 	{
 	step = false;
-		audio.clip = metal[UnityEngine.Random.Range(0, (metal).Length)];
+		audio.clip = metal[UnityEngine.Random.Range(0, metal.Length)];
 		audio.volume = 0.1f;
 		audio.Play();
 		yield return new WaitForSeconds(audioStepLengthWalk);
@@ -170,7 +170,7 @@ public class FootStepsRigidbody : MonoBehaviour
 	public virtual IEnumerator RunOnMetal()
 	{
 	step = false;
-		audio.clip = metal[UnityEngine.Random.Range(0, (metal).Length)];
+		audio.clip = metal[UnityEngine.Random.Range(0, metal.Length)];
 		audio.volume = 0.3f;
 		audio.Play();
 		yield return new WaitForSeconds(audioStepLengthRun);
